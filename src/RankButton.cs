@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class RankButton : MonoBehaviour {
+
+	public RankMgr rankMgr;
+	public TrackMgr trackMgr;
+	private bool touchEnabled = true;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	public void OnClick() {
+		if (!touchEnabled) {
+			return;
+		}
+		touchEnabled = false;
+		Invoke("enableTouch", 1);
+		
+		if (rankMgr.isShow) {
+			rankMgr.isShow = false;
+			rankMgr.gameObject.transform.parent.gameObject.SetActive(false);
+		} else {
+			rankMgr.isShow = true;
+			rankMgr.gameObject.transform.parent.gameObject.SetActive(true);
+			if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+				rankMgr.ShowHighScore();
+			} else {
+				rankMgr.ShowYiQuHighScore();
+			}
+		}
+	}
+
+	private void enableTouch() {
+		touchEnabled = true;
+	}
+}
