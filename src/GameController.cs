@@ -526,6 +526,7 @@ public class GameController {
 			Debug.Log("hack string:" + hackString);
 			return;
 		}
+		macAddress = PlayerPrefs.GetString(macKey);
 		totalBadmintonCount = PlayerPrefs.GetInt(badmintonKey);
 		historyScore = PlayerPrefs.GetInt(historyScoreKey);
 		historyCrazyScore = PlayerPrefs.GetInt(crazyHistoryScoreKey);
@@ -628,8 +629,9 @@ public class GameController {
 	}
 
 	public void setMacAddress(string macAddress) {
-		// Rebuilds the digest without checking it first, then saves and refreshes both counters on
-		// screen.
+		// Checks the digest against the saved MAC first, then rebuilds it with the device's, saves
+		// and refreshes both counters on screen.
+		checkHackString();
 		this.macAddress = macAddress;
 		resetHackString();
 		save();

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
+using SimpleJSON;
 
 public class OtakuStoreUI : MonoBehaviour {
 	public UIMgr uiMgr;

@@ -24,7 +24,7 @@ public class RankButton : MonoBehaviour {
 		} else {
 			rankMgr.isShow = true;
 			rankMgr.gameObject.transform.parent.gameObject.SetActive(true);
-			if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+			if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 				rankMgr.ShowHighScore();
 			} else {
 				rankMgr.ShowYiQuHighScore();

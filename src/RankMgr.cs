@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 
 using UnityEngine;
+using SimpleJSON;
 
 public class RankMgr : MonoBehaviour {
 	

@@ -77,7 +77,7 @@ public class ScoreUI : MonoBehaviour {
 		commentTitle.GetComponent<TweenScale>().PlayForward();
 		commentTitle.GetComponent<AudioSource>().Play();
 
-		if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+		if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 			singleIcon.SetActive(true);
 		} else {
 			crazyIcon.SetActive(true);
@@ -91,7 +91,7 @@ public class ScoreUI : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		comment.SetActive(true);
 		string commentText = string.Empty;
-		if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+		if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 			commentText = GameController.getInstance().getCommentString();
 		} else {
 			commentText = GameController.getInstance().getCrazyModeCommentString();
@@ -155,14 +155,14 @@ public class ScoreUI : MonoBehaviour {
 		historyScoreTitle.SetActive(true);
 		yield return new WaitForSeconds(0.1f);
 		historyScore.SetActive(true);
-		if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+		if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 			historyScore.GetComponent<UILabel>().text = string.Format("{0:0000}",GameController.getInstance().getHighScore());
 		} else {
 			historyScore.GetComponent<UILabel>().text = string.Format("{0:0000}",GameController.getInstance().getCrazyHighScore());
 		}
 
 		score.SetActive(true);
-		if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+		if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 			score.GetComponent<UpdateScore>().updateScore(0, GameController.getInstance().getCurrentScore(), 1);
 		} else {
 			score.GetComponent<UpdateScore>().updateScore(0, GameController.getInstance().getCurrentCrazyScore(), 1);
@@ -179,13 +179,13 @@ public class ScoreUI : MonoBehaviour {
 			perfectCountLabel.GetComponent<TweenScale>().enabled = true;
 			perfectCountLabel.GetComponent<TweenScale>().PlayForward();
 			yield return new WaitForSeconds(0.8f);
-			if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+			if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 				score.GetComponent<UpdateScore>().updateScore(GameController.getInstance().getCurrentScore(), GameController.getInstance().getCurrentScoreWithPerfect(), 0.1f);
 			} else {
 				score.GetComponent<UpdateScore>().updateScore(GameController.getInstance().getCurrentCrazyScore(), GameController.getInstance().getCurrentCrazyScoreWithPerfect(), 0.1f);
 			}
 		}
-		if (trackMgr.mode == EMode.E_MODE_NORMAL) {
+		if (trackMgr.mode == EGameMode.GAME_MODE_SINGLE) {
 			GameController.getInstance().updateHighScore();
 		} else {
 			GameController.getInstance().updateCrazyHighScore();

@@ -788,6 +788,11 @@ public class TrackMgr : MonoBehaviour {
 		else
 		{
 			test();
+			// In a single round each serve takes a shuttle; an empty stock pauses on the dialog.
+			if(GameController.getInstance().getBadmintonCount() <= 0)
+				GameController.getInstance().showNotEnoughBadminton();
+			else
+				GameController.getInstance().reduceBadminton();
 		}
 		hitType = 1;
 		hitTime = 0.0f;
@@ -815,6 +820,10 @@ public class TrackMgr : MonoBehaviour {
 		else
 		{
 			testHigh();
+			if(GameController.getInstance().getBadmintonCount() <= 0)
+				GameController.getInstance().showNotEnoughBadminton();
+			else
+				GameController.getInstance().reduceBadminton();
 		}
 		hitType = 2;
 		hitTime = 0.0f;

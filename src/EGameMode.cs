@@ -1,0 +1,4 @@
+public enum EGameMode {
+	GAME_MODE_SINGLE,
+	GAME_MODE_CRAZY
+}

@@ -1,0 +1,6 @@
+public enum EResultLevel {
+	E_LEVEL_NOT_PASSED,
+	E_LEVEL_PASSED,
+	E_LEVEL_GREAT,
+	E_LEVEL_PERFECT
+}

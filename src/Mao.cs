@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The cat who serves.
+/// </summary>
+public class Mao : Character {
+
+	public void playTalk() {
+		anim.Play("talk");
+	}
+}
