@@ -124,32 +124,61 @@ public sealed class Game : IDisposable
 	}
 
 	/// <summary>
-	/// Plays the running round to its score screen: tapAfter(shot, isHigh) gives the seconds
-	/// after the serve to tap at, or null to let the shot go.
+	/// Plays the running round to its score screen: taps(shot, isHigh) gives the seconds after
+	/// the serve to tap at.
 	/// </summary>
-	public void Play(Func<int, bool, float?> tapAfter)
+	public void Play(Func<int, bool, float[]> taps)
 	{
 		TrackMgr track = Get<TrackMgr>("TrackMgr");
 		int shot = 0;
-		int tapFrame = -1;
+		List<int> tapFrames = new List<int>();
 		for (int frame = 0; !track.scoreUI.gameObject.activeInHierarchy; frame++)
 		{
 			Assert.True(frame < 20000, "the round does not end");
 			if (track.maoHit.isPlaying)
 			{
 				track.maoHit.isPlaying = false;
-				float? after = tapAfter(shot++, track.xiamu.anim.state != "ready");
-				tapFrame = after == null ? -1 : frame - 1 + (int)Math.Round(after.Value / (Engine.FrameTime * Time.timeScale));
+				foreach (float after in taps(shot++, track.xiamu.anim.state != "ready"))
+					tapFrames.Add(frame - 1 + (int)Math.Round(after / (Engine.FrameTime * Time.timeScale)));
 			}
-			if (frame == tapFrame)
+			if (tapFrames.Remove(frame))
 				Engine.Tap();
 			Engine.Step();
 		}
 	}
 
 	/// <summary>A tap in the middle of each shot's good window.</summary>
-	public static float? Perfect(int shot, bool isHigh)
+	public static float[] Perfect(int shot, bool isHigh)
 	{
-		return isHigh ? 0.8f : 0.4f;
+		return new float[] { isHigh ? 0.8f : 0.4f };
+	}
+
+	/// <summary>A first round, through the tutorial, quit after a few serves, to its score screen.</summary>
+	public void QuickRound(string name = "player")
+	{
+		Name(name);
+		Tutorial();
+		Wait(7);
+		Click("QuitButton");
+		Wait(12);
+	}
+
+	public void Device(string method, string arg = null)
+	{
+		Engine.SendLater("GameMgr", method, arg);
+		Engine.Step();
+	}
+
+	public static void Stock(int count)
+	{
+		Data.addBadminton(count - Data.getBadmintonCount());
+	}
+
+	public static void PostScore(string board, string user, int score)
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("username", user);
+		form.AddField("highscore", "" + score);
+		Assert.Null(new WWW("http://highscore.test/SimpleHighscore/request/user/" + board, form).error);
 	}
 }

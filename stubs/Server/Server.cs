@@ -47,12 +47,18 @@ public class Server
 				{
 					client = listener.AcceptTcpClient();
 				}
-				catch (SocketException)
+				catch (Exception)
 				{
 					return;
 				}
-				using (client)
-					Serve(client.GetStream());
+				try
+				{
+					using (client)
+						Serve(client.GetStream());
+				}
+				catch (IOException)
+				{
+				}
 			}
 		}) { IsBackground = true }.Start();
 	}
