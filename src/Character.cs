@@ -4,7 +4,7 @@ using UnityEngine;
 /// What the player and the cat share: walking to a spot on the court, the animator states of a
 /// rally and the brightness the scenery gives them.
 /// </summary>
-public class Character : MonoBehaviour {
+public abstract class Character : MonoBehaviour {
 
 	public Animator anim;
 	public Uni2DSprite sprite;
