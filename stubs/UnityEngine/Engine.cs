@@ -18,6 +18,7 @@ namespace UnityEngine
 		static List<GameObject> toDestroy = new List<GameObject>();
 		static List<Action> messages = new List<Action>();
 		static float fixedTime;
+		static int frame;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		class Invocation
@@ -95,6 +96,7 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			frame++;
 
 			Action[] pending = messages.ToArray();
 			messages.Clear();
@@ -134,7 +136,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in live)
 			{
 				foreach (Routine routine in mb.routines.ToArray())
-					if (mb.gameObject.activeInHierarchy && routine.resumeAt <= Time.time)
+					if (mb.gameObject.activeInHierarchy && routine.frame < frame && routine.resumeAt <= Time.time)
 						Resume(mb, routine);
 			}
 
@@ -229,7 +231,8 @@ namespace UnityEngine
 			}
 			// A wait counts in scaled time; anything else (null, a finished WWW) resumes next frame.
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-			routine.resumeAt = wait != null ? Time.time + wait.seconds : Time.time + 1e-6f;
+			routine.resumeAt = Time.time + (wait != null ? wait.seconds : 0);
+			routine.frame = frame;
 		}
 
 		internal static MethodInfo Method(Type type, string name)
@@ -283,5 +286,6 @@ namespace UnityEngine
 	{
 		public IEnumerator body;
 		public float resumeAt;
+		public int frame;
 	}
 }

@@ -62,11 +62,6 @@ namespace UnityEngine
 				return target;
 			return current + delta * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion
