@@ -185,7 +185,7 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>()
 		{
 			foreach (GameObject go in Tree())
-				if (go.activeInHierarchy && go.GetComponent<T>() is T found && found != null)
+				if (go.activeInHierarchy && go.GetComponent<T>() is T found)
 					return found;
 			return default(T);
 		}
