@@ -91,7 +91,8 @@ public static class Scene
 		Button("SingleButton", menu.gameObject, track.StartGame);
 		Button("CrazyButton", menu.gameObject, track.StartCrazyGameMode);
 		Button("ShopButton", menu.gameObject, menu.hide, store.show);
-		menu.otakuBtn = Button("OtakuButton", menu.gameObject, otaku.Show);
+		// One otaku button beside the menu, for the menu, the store and the score screen alike.
+		menu.otakuBtn = Button("OtakuButton", ui, otaku.Show);
 		otaku.newMsgIcon = Obj("NewMsgIcon", menu.otakuBtn);
 		Button("ExitButton", menu.gameObject, countUI.showConfirmExitGame);
 		Add<RateButton>("RateButton", menu.gameObject);
@@ -196,7 +197,7 @@ public static class Scene
 		rankButton.trackMgr = track;
 		score.rankButton = Part(rankButton.gameObject, true);
 		score.shareButton = Part(Add<ShareButton>("ShareButton", s).gameObject, true);
-		score.otakuButton = Part(Button("ScoreOtakuButton", s, otaku.Show), false);
+		score.otakuButton = menu.otakuBtn;
 		score.singleIcon = Part("SingleIcon", s, false, false);
 		score.crazyIcon = Part("CrazyIcon", s, false, false);
 

@@ -78,6 +78,7 @@ public class JobTests
 			Assert.Equal(409, Game.Data.getHighScore());
 			Assert.Equal(180, Game.Data.getBadmintonCount());
 			Assert.True(Game.Shown("RestartButton"));
+			Assert.False(Game.Shown("OtakuButton"));
 			Assert.Equal(Game.Text("STR_RATE_PLEASE"), Game.Label("ConfirmLabel"));
 		}
 	}
@@ -444,7 +445,9 @@ public class JobTests
 			Assert.False(Game.Data.shouldRate());
 			Assert.Equal("http://zhushou.360.cn/", Game.Data.get360Url());
 			game.QuickRound();
-			Assert.True(Game.Shown("ScoreOtakuButton"));
+			Assert.True(Game.Shown("OtakuButton"));
+			game.Click("OtakuButton");
+			Assert.True(Game.Shown("OtakuStoreUI"));
 			Assert.Contains("Umeng Event failed", game.Output);
 		}
 	}
