@@ -774,6 +774,15 @@ public class TrackMgr : MonoBehaviour {
 	
 
 	
+	// In a single round each serve takes a shuttle; an empty stock pauses on the dialog.
+	void takeShuttle()
+	{
+		if(GameController.getInstance().getBadmintonCount() <= 0)
+			GameController.getInstance().showNotEnoughBadminton();
+		else
+			GameController.getInstance().reduceBadminton();
+	}
+
 	/// <summary>
 	/// In crazy mode every shot raises game speed and music pitch by 0.002, so after 100 shots both
 	/// are 1.2; the hint only shows in single mode.
@@ -788,11 +797,7 @@ public class TrackMgr : MonoBehaviour {
 		else
 		{
 			test();
-			// In a single round each serve takes a shuttle; an empty stock pauses on the dialog.
-			if(GameController.getInstance().getBadmintonCount() <= 0)
-				GameController.getInstance().showNotEnoughBadminton();
-			else
-				GameController.getInstance().reduceBadminton();
+			takeShuttle();
 		}
 		hitType = 1;
 		hitTime = 0.0f;
@@ -820,10 +825,7 @@ public class TrackMgr : MonoBehaviour {
 		else
 		{
 			testHigh();
-			if(GameController.getInstance().getBadmintonCount() <= 0)
-				GameController.getInstance().showNotEnoughBadminton();
-			else
-				GameController.getInstance().reduceBadminton();
+			takeShuttle();
 		}
 		hitType = 2;
 		hitTime = 0.0f;
