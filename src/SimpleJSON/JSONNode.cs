@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -276,7 +275,7 @@ namespace SimpleJSON
 	}
 	// End of JSONNode
 
-	public class JSONArray : JSONNode, IEnumerable
+	public class JSONArray : JSONNode
 	{
 		private List<JSONNode> m_List = new List<JSONNode>();
 
@@ -289,13 +288,6 @@ namespace SimpleJSON
 					return new JSONLazyCreator(this);
 				return m_List[aIndex];
 			}
-			set
-			{
-				if (aIndex < 0 || aIndex >= m_List.Count)
-					m_List.Add(value);
-				else
-					m_List[aIndex] = value;
-			}
 		}
 
 		public override int Count
@@ -306,34 +298,6 @@ namespace SimpleJSON
 		public override void Add(string aKey, JSONNode aItem)
 		{
 			m_List.Add(aItem);
-		}
-
-		public override IEnumerable<JSONNode> Childs
-		{
-			get
-			{
-				foreach (JSONNode N in m_List)
-					yield return N;
-			}
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			foreach (JSONNode N in m_List)
-				yield return N;
-		}
-
-		public override string ToString()
-		{
-			string tmp = "[";
-			foreach (JSONNode N in m_List)
-			{
-				if (tmp.Length > 1)
-					tmp += ", ";
-				tmp += N.ToString();
-			}
-			tmp += "]";
-			return tmp;
 		}
 	}
 	// End of JSONArray
