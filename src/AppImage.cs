@@ -8,11 +8,12 @@ public class AppImage : MonoBehaviour {
 	string imgURL = string.Empty;
 	
 	/// <summary>
-	/// Each call starts a new download; an earlier one still running may finish later and overwrite
-	/// the texture.
+	/// Each call stops a download still running and starts a new one, so an earlier image can't
+	/// overwrite the texture.
 	/// </summary>
 	public void refresh(string imageURL)
 	{
+		StopAllCoroutines();
 		imgURL = imageURL;
 		StartCoroutine(GetAppImage());
 	}

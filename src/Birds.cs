@@ -59,6 +59,7 @@ public class Birds : MonoBehaviour {
 
 	public void reset(){
 		index = 0;
+		speeded = false;
 		move.speed = 0;
 		move.speedX = 0;
 		gameObject.transform.position = new Vector3(56,14, 58.6f);

@@ -622,7 +622,7 @@ public class GameController {
 
 	public bool isAppDownloadRewardGot(string appID) {
 		checkHackString();
-		if( downloadedApp.Contains(appID)) {
+		if( (downloadedApp + "$").Contains("$" + appID + "$")) {
 			return true;
 		}
 		return false;

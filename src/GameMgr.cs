@@ -187,7 +187,7 @@ public class GameMgr : MonoBehaviour {
 	public void OnApplicationPause()
 	{
 		Debug.Log("pause time:" + System.DateTime.Now.ToFileTime() / 10000000);
-		AndroidJavaClass jc = new AndroidJavaClass("com.galvevik.BadmintonEveryday.AndroidMgr");
+		using AndroidJavaClass jc = new AndroidJavaClass("com.galvevik.BadmintonEveryday.AndroidMgr");
 		jc.CallStatic("checkSucceedProduct");
 
 

@@ -41,7 +41,7 @@ public class HackMgr {
 
 	private string getMD5(string myString){  
 	
-	  MD5 md5 = new MD5CryptoServiceProvider();  
+	  using MD5 md5 = new MD5CryptoServiceProvider();  
 	  byte[] byteArray = System.Text.Encoding.Unicode.GetBytes(myString);  
 	  byte[] md5Array = md5.ComputeHash(byteArray);  
 	  string md5String = null;  

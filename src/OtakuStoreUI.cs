@@ -79,6 +79,9 @@ public class OtakuStoreUI : MonoBehaviour {
 		yield return www; // Wait until the server returned data
 		
 		Debug.Log("Return Info:" + www.text);
+		if (!String.IsNullOrEmpty(www.error)) {
+			yield break;
+		}
 		
 		returnInfo = www.text;
 		

@@ -305,6 +305,11 @@ namespace UnityEngine
 			Engine.Start(this, routine);
 		}
 
+		public void StopAllCoroutines()
+		{
+			routines.Clear();
+		}
+
 		public void StartCoroutine(string methodName)
 		{
 			MethodInfo m = Engine.Method(GetType(), methodName);

@@ -376,13 +376,18 @@ namespace UnityEngine
 	/// and buyProduct with onIapFailed (billing answers unpaid), both as a message to the object
 	/// GameMgr on a later frame.
 	/// </summary>
-	public class AndroidJavaClass
+	public class AndroidJavaClass : IDisposable
 	{
 		string className;
 
 		public AndroidJavaClass(string className)
 		{
 			this.className = className;
+		}
+
+		// No Java reference is held on this side.
+		public void Dispose()
+		{
 		}
 
 		public void CallStatic(string methodName, params object[] args)
