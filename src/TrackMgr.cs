@@ -469,10 +469,10 @@ public class TrackMgr : MonoBehaviour {
 			showRainbow();
 			break;
 		case 30:
-			leftCoundChange();
+			leftCloudChange();
 			break;
 		case 31:
-			leftCoundRecover();
+			leftCloudRecover();
 			break;
 		case 32:
 			midCloudChange();
@@ -481,10 +481,10 @@ public class TrackMgr : MonoBehaviour {
 			midCloudRecover();
 			break;
 		case 34:
-			rightCoundChange();
+			rightCloudChange();
 			break;
 		case 35:
-			rightCoundRecover();
+			rightCloudRecover();
 			break;
 		case 36:
 			showBirds();
@@ -594,7 +594,7 @@ public class TrackMgr : MonoBehaviour {
 	/// Shows the tap hint for a normal shot: the point shrinks from 3x to 1x after 0.28 s and fades
 	/// from 0.48 s.
 	/// </summary>
-	void test()
+	void showHint()
 	{
 		hintPoint.alpha = 1.0f;
 		hintPoint.gameObject.transform.localScale = new Vector3(0,0,1);
@@ -622,7 +622,7 @@ public class TrackMgr : MonoBehaviour {
 	/// <summary>
 	/// Same hint on the high-shot timing: scale and frame from 0.52 s, point fades from 0.72 s.
 	/// </summary>
-	void testHigh()
+	void showHighHint()
 	{
 		hintPoint.alpha = 1.0f;
 		hintPoint.gameObject.transform.localScale = new Vector3(0,0,1);
@@ -714,23 +714,23 @@ public class TrackMgr : MonoBehaviour {
 		hunluanCloud.move(-35,25);
 	}
 	
-	void leftCoundChange()
+	void leftCloudChange()
 	{
 		midCloud.rate = 1;
 		hunluanCloud.move(-3,25);
 	}
 	
-	void leftCoundRecover()
+	void leftCloudRecover()
 	{
 		hunluanCloud.move(20,25);
 	}
 	
-	void rightCoundChange()
+	void rightCloudChange()
 	{
 		hunluanCloud.move(3,25);
 	}
 	
-	void rightCoundRecover()
+	void rightCloudRecover()
 	{
 		hunluanCloud.move(-20,25);
 	}
@@ -796,7 +796,7 @@ public class TrackMgr : MonoBehaviour {
 		}
 		else
 		{
-			test();
+			showHint();
 			takeShuttle();
 		}
 		hitType = 1;
@@ -824,7 +824,7 @@ public class TrackMgr : MonoBehaviour {
 		} 
 		else
 		{
-			testHigh();
+			showHighHint();
 			takeShuttle();
 		}
 		hitType = 2;
