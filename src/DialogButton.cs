@@ -8,17 +8,17 @@ public class DialogButton : MonoBehaviour {
 	public TrackMgr mgr;
 	public UISprite girl;
 	int index;
-	bool enabled = true;
+	bool clickable = true;
 	// Use this for initialization
 	void Start () {
-		enabled = true;
+		clickable = true;
 		index = 0;
 	}
 	
 	void OnClick()
 	{
-		if(enabled) {
-			enabled = false;
+		if(clickable) {
+			clickable = false;
 			index++;
 			// Index is incremented first, so the first click shows STR_GUIDE_1.
 			string text = TextMgr.getInstance().getText("STR_GUIDE_" + index);
@@ -39,6 +39,6 @@ public class DialogButton : MonoBehaviour {
 	
 	public void setEnable()
 	{
-		enabled = true;
+		clickable = true;
 	}
 }
