@@ -150,7 +150,7 @@ public class TrackMgr : MonoBehaviour {
 		xiamu.playIdle();
         mao.playIdle();
         xiamu.move(-2,5);
-        mao.move(2,5);
+        mao.move(2,DIS_NORMAL);
 		// The music and the first step start 4 seconds later, leaving time for the characters to
 		// walk in.
 		Invoke("startMainTrack",4.0f);
@@ -229,7 +229,7 @@ public class TrackMgr : MonoBehaviour {
 		xiamu.playIdle();
         mao.playIdle();
         xiamu.move(-2,5);
-        mao.move(2,5);
+        mao.move(2,DIS_NORMAL);
 		Invoke("startMainTrack",4.0f);
 		guide.GetComponent<UISprite>().alpha = 1;
 		
@@ -302,7 +302,7 @@ public class TrackMgr : MonoBehaviour {
 		xiamu.playIdle();
         mao.playIdle();
         xiamu.move(-2,5);
-        mao.move(2,5);
+        mao.move(2,DIS_NORMAL);
 		Invoke("startMainTrack",4.0f);
 		guide.GetComponent<UISprite>().alpha = 1;
 		
