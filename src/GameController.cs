@@ -216,8 +216,7 @@ public class GameController {
 	}
 
 	public int getCurrentCrazyScore() {
-		int score = this.crazyHit;
-		return score;
+		return this.crazyHit;
 	}
 
 	public int getCurrentScore() {

@@ -98,7 +98,7 @@ public class RankMgr : MonoBehaviour {
 					if (playerName.Equals((string)scores[i]["username"])) {
 						top100 = true;
 						myRank.text = "No." + (i+1);
-						myScore.text = (string)scores[i]["highscore"]; ;
+						myScore.text = (string)scores[i]["highscore"];
 					}
 				}
 				grid.Reposition();
@@ -167,7 +167,7 @@ public class RankMgr : MonoBehaviour {
 					if (playerName.Equals((string)scores[i]["username"])) {
 						top100 = true;
 						myRank.text = "No." + (i+1);
-						myScore.text = (string)scores[i]["highscore"]; ;
+						myScore.text = (string)scores[i]["highscore"];
 					}
 				}
 				grid.Reposition();

@@ -7,10 +7,6 @@ public class StoreButton : MonoBehaviour
     /// </summary>
     public int iapItemIndex;
 
-    public StoreButton()
-    {
-    }
-
     private void Start()
     {
     }
