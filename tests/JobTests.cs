@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of shared/JOBS.md, played through the example's scene.</summary>
+/// <summary>One short test for each of the game's jobs, played through the example's scene.</summary>
 public class JobTests
 {
 	[Fact]
